@@ -50,6 +50,7 @@ namespace ExcelToVCardConvertor
                     MessageBox.Show("Please select output location");
                     return;
                 }
+                OutputLocation = txtOutput.Text;
 
                 // The single-file buffer is cleared before each export so contacts from an earlier
                 // run are not written again.
