@@ -81,6 +81,7 @@ public class ExportFormTests : IDisposable
     public void ExportAllInOneFileHoldsTenRecordsEachTime()
     {
         Start(workbook, "Name=FullName");
+        // The second export must not carry the first one's cards.
         for (int run = 0; run < 2; run++)
         {
             Export(true, true);
