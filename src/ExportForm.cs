@@ -15,6 +15,7 @@ namespace ExcelToVCardConvertor
        string SpecialFolder = System.IO.Path.GetTempPath();
 
        System.Text.StringBuilder sbSingleVCard = new System.Text.StringBuilder();
+       System.Threading.Thread th1;
 
         public ExportForm()
         {
@@ -36,6 +37,10 @@ namespace ExcelToVCardConvertor
         {
             try
             {
+                // A click while an export still runs is ignored, as both share the fields below.
+                if (th1 != null && th1.IsAlive)
+                    return;
+
                 isFirstRowHeader = chkHeader.Checked;
                 isSingleVCF = chkSingle.Checked;
 
@@ -61,7 +66,7 @@ namespace ExcelToVCardConvertor
 
                 // Export runs on a worker thread so the form stays responsive; UI updates from it
                 // go through SetValue, which marshals back with Invoke.
-                System.Threading.Thread th1 = new System.Threading.Thread(ExportVCardNOW);
+                th1 = new System.Threading.Thread(ExportVCardNOW);
                 th1.Start();
             }
             catch { }

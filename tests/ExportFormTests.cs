@@ -157,7 +157,17 @@ public class ExportFormTests : IDisposable
         });
         Click("btnExport");
         WaitFor("trial version");
+        Finish();
         Assert.Equal("Processing...please wait...", lines[0]);
+    }
+
+    /// <summary>
+    /// Waits for the export thread to end, as the form ignores a click while it runs.
+    /// </summary>
+    void Finish()
+    {
+        Thread export = (Thread)typeof(ExportForm).GetField("th1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        Wait(() => !export.IsAlive);
     }
 
     string[] Card(string name)
