@@ -74,11 +74,11 @@ namespace ExcelToVCardConvertor
 
         private void ExportVCardNOW()
         {
+            Excel.Application xlsApp = null;
+            Excel.Workbook xlsWorkBook = null;
+            Excel.Worksheet xlsWorkSheet = null;
             try
             {
-                Excel.Application xlsApp;
-                Excel.Workbook xlsWorkBook;
-                Excel.Worksheet xlsWorkSheet;
                 Excel.Range range;
                 string str;
                 int rCnt = 0;
@@ -227,25 +227,32 @@ namespace ExcelToVCardConvertor
                     string fileName = OutputLocation + "\\single_VCF_" + System.Guid.NewGuid().ToString().Substring(0, 3) + ".vcf";
                     System.IO.File.WriteAllText(fileName, sbSingleVCard.ToString());
                 }
-
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Unable to export the v-cards." + Environment.NewLine + ex.Message);
+                return;
+            }
+            finally
+            {
                 // Interop objects are released worksheet first, then workbook, then application,
-                // after Quit.
-                xlsWorkBook.Close(true, null, null);
+                // after Quit, also when the export fails.
+                if (xlsWorkBook != null)
+                    xlsWorkBook.Close(true, null, null);
 
 
-                xlsApp.Quit();
+                if (xlsApp != null)
+                    xlsApp.Quit();
 
                 releaseObject(xlsWorkSheet);
                 releaseObject(xlsWorkBook);
                 releaseObject(xlsApp);
-
-                if(isSingleVCF)
-                    MessageBox.Show("As you are using trial version so top 10 records will get processed." + Environment.NewLine + "Click on Buy to purchase the full version.");
-                else
-                    MessageBox.Show("As you are using trial version so top 10 V-cards will get Exported." + Environment.NewLine + "Click on Buy to purchase the full version.");
-          
             }
-            catch { }
+
+            if(isSingleVCF)
+                MessageBox.Show("As you are using trial version so top 10 records will get processed." + Environment.NewLine + "Click on Buy to purchase the full version.");
+            else
+                MessageBox.Show("As you are using trial version so top 10 V-cards will get Exported." + Environment.NewLine + "Click on Buy to purchase the full version.");
         }
 
         /// <summary>
@@ -274,14 +281,15 @@ namespace ExcelToVCardConvertor
 
 
         /// <summary>
-        /// Releases the runtime wrapper of a COM object; GC.Collect runs whether or not the release
-        /// succeeds.
+        /// Releases the runtime wrapper of a COM object, if one was made; GC.Collect runs whether or
+        /// not the release succeeds.
         /// </summary>
         private void releaseObject(object obj)
         {
             try
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+                if (obj != null)
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
                 obj = null;
             }
             catch (Exception ex)
@@ -306,7 +314,8 @@ namespace ExcelToVCardConvertor
 
         /// <summary>
         /// Builds a contact from one row and writes it either into the single-file buffer or to its
-        /// own file; any exception, including an existing target file on copy, returns false.
+        /// own file; any exception, including an existing target file on copy, returns false, but a
+        /// missing or unwritable folder is thrown to the caller so the export stops and says so.
         /// </summary>
         private bool ExtractVCard(VCardClass obj)
         {
@@ -454,7 +463,7 @@ namespace ExcelToVCardConvertor
 
                 return true;
             }
-            catch
+            catch (Exception ex) when (!(ex is System.IO.DirectoryNotFoundException || ex is UnauthorizedAccessException))
             {
                 return false;
             }

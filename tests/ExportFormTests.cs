@@ -126,6 +126,25 @@ public class ExportFormTests : IDisposable
         WaitFor("Please select output location");
         Assert.Equal(2, shown.Count);
         Assert.Empty(Directory.GetFiles(output));
+
+        // A missing output folder stops the export and says so, with no trial message, and Excel is
+        // still quit and released: the stand-in's objects make each release show its message.
+        string missing = Path.Combine(output, "missing");
+        foreach (bool single in new[] { false, true })
+        {
+            int count = shown.Count;
+            On(() =>
+            {
+                Find<RichTextBox>("txtOutput").Text = missing;
+                Find<CheckBox>("chkSingle").Checked = single;
+            });
+            Click("btnExport");
+            WaitFor("Unable to export the v-cards.");
+            Finish();
+            Assert.Equal(4, shown.Count - count);
+            Assert.All(shown.Skip(count + 1), text => Assert.StartsWith("Unable to release the Object", text));
+            Assert.False(Directory.Exists(missing));
+        }
     }
 
     void Start(params string[] args)
