@@ -230,6 +230,7 @@ namespace ExcelToVCardConvertor
             }
             catch (Exception ex)
             {
+                lblMessage.Invoke(new MethodInvoker(() => lblMessage.Text = "Unable to export the v-cards."));
                 MessageBox.Show("Unable to export the v-cards." + Environment.NewLine + ex.Message);
                 return;
             }

@@ -127,8 +127,9 @@ public class ExportFormTests : IDisposable
         Assert.Equal(2, shown.Count);
         Assert.Empty(Directory.GetFiles(output));
 
-        // A missing output folder stops the export and says so, with no trial message, and Excel is
-        // still quit and released: the stand-in's objects make each release show its message.
+        // A missing output folder stops the export and says so, in a box and on the message line, with
+        // no trial message, and Excel is still quit and released: the stand-in's objects make each
+        // release show its message.
         string missing = Path.Combine(output, "missing");
         foreach (bool single in new[] { false, true })
         {
@@ -141,6 +142,7 @@ public class ExportFormTests : IDisposable
             Click("btnExport");
             WaitFor("Unable to export the v-cards.");
             Finish();
+            Assert.Equal("Unable to export the v-cards.", On(() => Find<TextBox>("lblMessage").Text));
             Assert.Equal(4, shown.Count - count);
             Assert.All(shown.Skip(count + 1), text => Assert.StartsWith("Unable to release the Object", text));
             Assert.False(Directory.Exists(missing));
