@@ -26,7 +26,7 @@ namespace ExcelToVCardConvertor
         {
             try
             {
-                DialogResult result = folderBrowserDialog1.ShowDialog();
+                folderBrowserDialog1.ShowDialog();
                 OutputLocation = folderBrowserDialog1.SelectedPath;
                 txtOutput.Text = OutputLocation;
             }
@@ -267,11 +267,8 @@ namespace ExcelToVCardConvertor
             {
                 foreach (MappingClass obj in Program.lstMapping)
                 {
-                    string strExcelColumn = obj.ExcelColumn.ToString();
-                    string strVCardColumn = obj.VCardColumn.ToString();
-
-                    if (strExcelColumn == colName)
-                        return strVCardColumn;
+                    if (obj.ExcelColumn == colName)
+                        return obj.VCardColumn;
 
                 }// end foreach
             }
@@ -337,7 +334,7 @@ namespace ExcelToVCardConvertor
                         mapiContact.NameInfo.DisplayName = obj.FirstName + " " + obj.LastName;
                     }
                     else
-                        mapiContact.NameInfo.DisplayName = obj.FirstName;;
+                        mapiContact.NameInfo.DisplayName = obj.FirstName;
                 }
                 else if (obj.LastName != null && obj.LastName != string.Empty)
                     {
@@ -480,8 +477,6 @@ namespace ExcelToVCardConvertor
         {
             string[] lines = System.IO.File.ReadAllLines(tFile);
 
-            string[] org_lines = System.IO.File.ReadAllLines(tFile);
-
             StringBuilder sb = new StringBuilder();
 
 
@@ -506,8 +501,6 @@ namespace ExcelToVCardConvertor
         private string replaceInFileSingle(string tDir, string tFile)
         {
             string[] lines = System.IO.File.ReadAllLines(tFile);
-
-            string[] org_lines = System.IO.File.ReadAllLines(tFile);
 
             StringBuilder sb = new StringBuilder();
 
