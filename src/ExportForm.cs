@@ -12,7 +12,7 @@ namespace ExcelToVCardConvertor
         public string ExcelFileName = string.Empty;
         string OutputLocation = string.Empty;
        bool isSingleVCF = false;
-       string SpecialFolder = System.IO.Path.GetTempPath();
+       string TempFolder = System.IO.Path.GetTempPath();
 
        System.Text.StringBuilder sbSingleVCard = new System.Text.StringBuilder();
        System.Threading.Thread th1;
@@ -107,8 +107,8 @@ namespace ExcelToVCardConvertor
                     {
                         // Column headers are always read from sheet row 1, even when chkHeader is
                         // unchecked, so mapping then treats the first data row as headers too.
-                        string Column1 = Convert.ToString((range.Cells[1, cCnt] as Excel.Range).Value2);
-                        string MapColumn = GetMappingColumn(Column1);
+                        string ColumnHeader = Convert.ToString((range.Cells[1, cCnt] as Excel.Range).Value2);
+                        string MapColumn = GetMappingColumn(ColumnHeader);
 
                         if ((range.Cells[rCnt, cCnt] as Excel.Range).Value2 != null)
                         {
@@ -417,7 +417,7 @@ namespace ExcelToVCardConvertor
                 string tFile=string.Empty;
                 // Temp files go under a "tempfiles" folder in the system temp path and are named
                 // by GUID so concurrent rows never collide.
-                string tDir = SpecialFolder + "tempfiles";
+                string tDir = TempFolder + "tempfiles";
                 string fName = System.Guid.NewGuid().ToString();
                 string str = string.Empty;
 
@@ -438,7 +438,7 @@ namespace ExcelToVCardConvertor
                 }
                 else
                 {
-                    tDir = SpecialFolder + "tempfiles";
+                    tDir = TempFolder + "tempfiles";
                     fName = System.Guid.NewGuid().ToString();
                     tFile = tDir + "\\" + fName + ".vcf";
 
@@ -446,15 +446,15 @@ namespace ExcelToVCardConvertor
                         System.IO.Directory.CreateDirectory(tDir);
 
                     mapiContact.Save(tFile, ContactSaveFormat.VCard);
-                    string IsIN = replaceInFileSingle(tDir, tFile);
+                    string tFileNew = replaceInNewFile(tDir, tFile);
 
 					// File.Copy does not overwrite, so exporting twice into the same folder fails
 					// on existing VCard_n.vcf files.
-					System.IO.File.Copy(IsIN, obj.FileName);
+					System.IO.File.Copy(tFileNew, obj.FileName);
 
                     try { 
                         System.IO.File.Delete(tFile); 
-                        System.IO.File.Delete(IsIN); 
+                        System.IO.File.Delete(tFileNew); 
                     }
                     catch { }
                 }
@@ -498,7 +498,7 @@ namespace ExcelToVCardConvertor
         /// Same rewrite as replaceInFile but writes the result to a new GUID-named file in tDir and
         /// returns its path; the caller deletes it.
         /// </summary>
-        private string replaceInFileSingle(string tDir, string tFile)
+        private string replaceInNewFile(string tDir, string tFile)
         {
             string[] lines = System.IO.File.ReadAllLines(tFile);
 
@@ -514,11 +514,11 @@ namespace ExcelToVCardConvertor
             }
 
             string fName = System.Guid.NewGuid().ToString();
-            string tDirTemp = tDir + "\\" + fName + ".vcf";
+            string tFileNew = tDir + "\\" + fName + ".vcf";
 
-            System.IO.File.WriteAllText(tDirTemp, sb.ToString());
+            System.IO.File.WriteAllText(tFileNew, sb.ToString());
 
-            return tDirTemp;
+            return tFileNew;
 
         }
 
